@@ -1,0 +1,9 @@
+namespace LormeVel.FLE {
+
+
+	public delegate void DataEventHandlerFunction (CEvent e);
+	public delegate void EventHandlerFunction ();
+
+
+
+}

@@ -1,0 +1,8 @@
+public enum MNDialogResult {
+		YES,
+		NO,
+		RATED,
+		REMIND,
+		DECLINED,
+		CLOSED
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+//  Check play.cs for DOCUMENTATION
+
+public class play5 : MonoBehaviour {
+	
+	/// <summary>
+	/// The index argument is ignored; this always loads build index 8.
+	/// </summary>
+	public void starter(int index){
+		// loads the level when the player taps to start.
+		Application.LoadLevel(8);
+	}
+	/// <summary>
+	/// Returns to build index 0 no matter which index is passed.
+	/// </summary>
+	public void exit(int index){
+		Application.LoadLevel (0);
+		
+	}
+}
