@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
@@ -28,12 +27,8 @@ public class GameTests
 
     static Collider2D Named(string name) => Scenes.colliders.Find(c => c.collider.name == name).collider;
 
-    // Runs the upload coroutine as the engine's StartCoroutine would.
-    static void Upload(int score)
-    {
-        IEnumerator upload = sendScore.sendScoreToServer(score);
-        while (upload.MoveNext()) { }
-    }
+    // Starts the upload coroutine as the scripts do.
+    static void Upload(int score) => new GameObject("upload").AddComponent<MonoBehaviour>().StartCoroutine(sendScore.sendScoreToServer(score));
 
     [Fact]
     public void MenuButtonsLoadTheirScenes()
