@@ -4,8 +4,8 @@ using UnityEngine;
 //     so the player doesn't see a pattern.
 
 public class randomizer : MonoBehaviour {
-	private float algaMax = 5.8f;                   // max of Vector3
-	private float algaMin = 8.15f;                  // min of Vector3
+	private float algaMin = 5.8f;                   // min of Vector3
+	private float algaMax = 8.15f;                  // max of Vector3
 
 
 	// Use this for initialization
