@@ -66,9 +66,7 @@ public class sendScore : MonoBehaviour
 								// Convert key from string to int 
 								int keyToNumber = int.Parse (key);
 
-								int hash = keyToNumber * currentScore;
-
-								int hashFinal = hash / 5;
+								int hash = keyToNumber * currentScore / 5;
 
 								string deviceID = SystemInfo.deviceUniqueIdentifier;
 
@@ -96,7 +94,7 @@ public class sendScore : MonoBehaviour
 								form.AddField ("key", keyToNumber);
 								form.AddField ("score", currentScore);
 								form.AddField ("level", levelReg);
-								form.AddField ("hash", hashFinal);
+								form.AddField ("hash", hash);
 								form.AddField ("version", PlayerVersion);
 								form.AddField ("deviceID", deviceID);
 		
