@@ -12,7 +12,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs of ../shared/jobs.md, played through the start's scenes as the engine would play them.
+// The game's scripts, played through the start's scenes as the engine would play them.
 public class GameTests
 {
     public GameTests()
@@ -120,7 +120,7 @@ public class GameTests
         Assert.InRange(bubble.transform.rotation.eulerAngles.z, -45f, -44f);
     }
 
-    // Jobs 5 and 6: the bubble dies on either alga and on the ceiling.
+    // The bubble dies on either alga and on the ceiling.
     [Theory]
     [InlineData("alga")]
     [InlineData("alga1")]
